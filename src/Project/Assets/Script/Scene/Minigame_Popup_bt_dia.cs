@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Minigame_Popup_bt_dia : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GetScreenshot : MonoBehaviour 
+{
+    public void CaptureScreenShot()
+    {
+        Application.CaptureScreenshot("openning.png");
+    }
+}
