@@ -275,11 +275,11 @@ public class MinigameScene : MonoBehaviour
 
         if (m_ScoreCount[(int)SCORE_KIND.ITEMBOX] > 0)
         {
-            m_ResultBoard.m_ItemBox.SetItemBox(true);
+            m_ResultBoard.m_ItemBox.SetItemBox(true, m_iItemBonusCount);
         }
         else
         {
-            m_ResultBoard.m_ItemBox.SetItemBox(false);
+            m_ResultBoard.m_ItemBox.SetItemBox(false, m_iItemBonusCount);
         }
 
         m_ResultBoard.m_ItemBoxReward.text = m_iItemBonusCount.ToString();

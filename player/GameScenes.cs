@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GamePlayer
+{
+	public static class GameScenes
+	{
+		public static void Register()
+		{
+		}
+	}
+}

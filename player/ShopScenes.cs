@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GamePlayer
+{
+	public static class ShopScenes
+	{
+		public static void Register()
+		{
+		}
+	}
+}

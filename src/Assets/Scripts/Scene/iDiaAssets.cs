@@ -1,0 +1,27 @@
+using Soomla.Store;
+
+/*
+ * 스토어 자산: 다이아 재화와 다이아 팩 6종 (CommonModule.ShopScene_InappPurchase 슬롯 1~6).
+ */
+public class iDiaAssets : IStoreAssets
+{
+	public const string DIAMOND_ITEM_ID = "diamond";
+
+	static readonly int[] s_iPackAmounts = { 45000, 26000, 12000, 5500, 3150, 1000 };
+
+	public VirtualCurrency[] GetCurrencies()
+	{
+		return new VirtualCurrency[] { new VirtualCurrency("Diamond", DIAMOND_ITEM_ID) };
+	}
+
+	public VirtualCurrencyPack[] GetCurrencyPacks()
+	{
+		VirtualCurrencyPack[] packs = new VirtualCurrencyPack[s_iPackAmounts.Length];
+		for (int i = 0; i < packs.Length; i++)
+		{
+			int iAmount = s_iPackAmounts[i];
+			packs[i] = new VirtualCurrencyPack(iAmount + " Diamonds", "dia_" + iAmount, iAmount, DIAMOND_ITEM_ID);
+		}
+		return packs;
+	}
+}
