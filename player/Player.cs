@@ -167,7 +167,7 @@ namespace GamePlayer
 			foreach (KeyValuePair<string, Color> named in new Dictionary<string, Color>
 				{ { "white", Color.white }, { "gray", Color.gray }, { "red", Color.red }, { "yellow", Color.yellow },
 				  { "green", Color.green }, { "magenta", Color.magenta }, { "black", Color.black } })
-				if (opaque == named.Value) return (named.Key == "white" ? string.Empty : named.Key) + szAlpha;
+				if (opaque == named.Value) return ((named.Key == "white" ? string.Empty : named.Key) + szAlpha).Trim();
 			return string.Format(CultureInfo.InvariantCulture, "colour {0:0.00} {1:0.00} {2:0.00}", c.r, c.g, c.b) + szAlpha;
 		}
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using GamePlayer;
 using UnityEngine;
 using Xunit;
@@ -59,8 +60,18 @@ public sealed class Session : IDisposable
 				if (t.ContainsGenericParameters) continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+				if (t.TypeInitializer != null) Rerun(t.TypeInitializer);
 			}
+	}
+
+	// Runs a static constructor again: .NET runs one only once, even through TypeInitializer.Invoke.
+	static void Rerun(ConstructorInfo cctor)
+	{
+		DynamicMethod dm = new DynamicMethod("cctor", null, Type.EmptyTypes, cctor.Module, true);
+		ILGenerator il = dm.GetILGenerator();
+		il.Emit(OpCodes.Call, cctor);
+		il.Emit(OpCodes.Ret);
+		dm.Invoke(null, null);
 	}
 
 	/// <summary>Runs player commands (as typed: "click Open_Option", "wait 2", "look") and gives what they printed.</summary>

@@ -496,11 +496,11 @@ namespace UnityEngine
 
 		// ------------------------------------------------------------------ messages
 
-		static readonly Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> s_Methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		static MethodInfo[] FindMethods(Type type, string name)
 		{
-			string szKey = type.FullName + ":" + name;
+			(Type, string) szKey = (type, name);
 			MethodInfo[] found;
 			if (s_Methods.TryGetValue(szKey, out found)) return found;
 			found = new MethodInfo[2];

@@ -39,6 +39,7 @@ public class TypingLabel : MonoBehaviour
                 yield return new WaitForSeconds(0.08f);
             }
         }
+        label.text = context;
 
         touchImage.SetActive(true);
         collider.SetActive(true);
