@@ -43,14 +43,15 @@ namespace GamePlayer
 			switch (parts[0])
 			{
 				case "wait": Host.Run(float.Parse(szArg, CultureInfo.InvariantCulture)); break;
-				case "click": Click(szArg); break;
-				case "press": Press(szArg); break;
-				case "release": Release(szArg); break;
+				// a tap takes a frame, as on the phone: what it shows starts before the next tap
+				case "click": Click(szArg); Host.Frame(); break;
+				case "press": Press(szArg); Host.Frame(); break;
+				case "release": Release(szArg); Host.Frame(); break;
 				case "drag":
 					Host.MousePosition = new Vector3(float.Parse(szArg, CultureInfo.InvariantCulture), Host.MousePosition.y, 0f);
 					m_bDragged = true;
 					break;
-				case "type": Type(szArg); break;
+				case "type": Type(szArg); Host.Frame(); break;
 				case "key":
 					Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), szArg));
 					Host.Frame();

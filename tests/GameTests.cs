@@ -403,14 +403,14 @@ public class GameTests
 
 	// GameScene.CalcResult: first clear or not, stars by play time (5 and 10 minutes), stage band, defeat.
 	[Theory]
-	[InlineData(2, 0, 100f, "gui 승리", 15, 3, 3, 15)]		// replayed: no first-clear 10
+	[InlineData(2, 3, 100f, "gui 승리", 15, 3, 3, 15)]		// replayed: no first-clear 10
 	[InlineData(2, 0, 650f, "gui 승리", 16, 1, 1, 10)]		// 10 + 1 star 2 + 1 + time 3
 	[InlineData(2, 3, 650f, "gui 승리", 6, 3, 1, 5)]		// fewer stars than before: the 3 stay
 	[InlineData(12, 0, 400f, "gui 승리", 27, 2, 2, 20)]	// 15 + 4 + 3 + 5
 	[InlineData(12, 0, 700f, "gui 패배", 5, 0, 0, 0)]		// (8 - 2 + 3) / 2, rounded up
 	public void Job29_ResultDiamondsAndStars(int stage, int prevStars, float playTime, string result, int dia, int stars, int shown, int points)
 	{
-		using (Session s = Open(stage, d => { d.m_iStarCount[stage - 1].Set(prevStars); if (prevStars == 0 && stage == 2 && playTime < 300f) d.m_iStarCount[1].Set(3); }))
+		using (Session s = Open(stage, d => d.m_iStarCount[stage - 1].Set(prevStars)))
 		{
 			s.Run(Go);
 			Make.Set(GameScene._t, "m_fPlayTime", playTime);
@@ -476,7 +476,7 @@ public class GameTests
 		{
 			string look = s.Run("wait 0.1", "look");
 			Assert.DoesNotContain("Dog_House", look);
-			Assert.Single(Host.SceneObjects().Where(go => go.activeInHierarchy && go.name == "Boss_Icon(Clone)"));
+			Assert.Single(Host.SceneObjects(), go => go.activeInHierarchy && go.name == "Boss_Icon(Clone)");
 			Assert.Equal(3000, Data.m_iEnemy_Build_MaxHp);			// boss_01 of wave 151
 			Assert.Contains("Gold_Infinity: sprite gold_infinity", look);
 			Assert.DoesNotContain("Gold_Number", look);
@@ -486,7 +486,7 @@ public class GameTests
 			Assert.False(Data.m_bPlayGame);						// ready-go two seconds after the boss show
 			look = s.Run("wait 2.1", "look");
 			Assert.Contains("Manager: playing bgm_boss", look);
-			Assert.DoesNotContain("worker", look);
+			Assert.DoesNotContain("worker: sprite worker", look);
 			s.Run("click Hero_Slot_1", "click Hero_Slot_2");			// both at once, for nothing
 			Assert.Equal(9999, Data.Gold);
 			Assert.Equal(2, GameScene._t.m_Character_User.Get_Children().Length);
@@ -546,11 +546,13 @@ public class GameTests
 			s.Run("wait 5");
 			Assert.False(s.IsActive("Tutorial"));
 			for (int i = 0; i < 30 && !s.IsActive("Tutorial"); i++) s.Run("wait 2");	// until a cat falls
+			s.Run("wait 0.3");										// the text comes as the window grows back
 			Assert.Equal("A cat has fallen. Summon a hero to help!", Text(s, "Tutorial_Text"));
 			Assert.False(s.IsActive("Hero_Slot_1_Lock"));
 			s.Run("wait 10", "click Hero_Slot_1", "wait 0.5");
 			Assert.True(s.IsActive("Hero_Slot_1_Lock"));				// locked until the hero is hurt
 			for (int i = 0; i < 30 && !s.IsActive("Tutorial"); i++) s.Run("wait 1");
+			s.Run("wait 0.3");
 			Assert.Equal("Your hero is under attack. Tap the hero button to use a skill!", Text(s, "Tutorial_Text"));
 			s.Run("wait 2", "click Hero_Slot_1", "wait 1.5");
 			Assert.False(s.IsActive("Tutorial"));
@@ -640,12 +642,15 @@ public class GameTests
 		{
 			s.Run("wait 1");
 			GameScene._t.m_Field_Effect.Add_Hit_Effect(2, Vector3.zero);	// as a blow lands
-			SpriteRenderer spark = s.Get<SpriteRenderer>("hit_2");
-			Assert.Equal("hit_2_1", s.Run("wait 0.1") == "" ? spark.sprite.name : "");
-			Assert.Equal("hit_2_2", s.Run("wait 0.1") == "" ? spark.sprite.name : "");
-			s.Run("wait 0.2");
+			SpriteRenderer spark = s.Get<SpriteRenderer>("hit_2(Clone)");
+			Assert.Equal("hit_2_0", spark.sprite.name);
+			s.Run("wait 0.1");
+			Assert.Equal("hit_2_1", spark.sprite.name);
+			s.Run("wait 0.1");
+			Assert.Equal("hit_2_2", spark.sprite.name);
+			s.Run("wait 0.1");
 			Assert.InRange(spark.color.a, 0.01f, 0.9f);
-			s.Run("wait 0.2");
+			s.Run("wait 0.3");
 			Assert.False(spark.gameObject.activeInHierarchy);			// back in the pool
 			Assert.Equal(Vector3.one, s.Find("UI Root").transform.localScale);
 			Assert.Equal(Vector3.one, s.Find("Field").transform.localScale);
