@@ -187,8 +187,6 @@ public class UICenterOnChild : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-	public float padding = 0f;
-
 	/// <summary>Lays the active children out top to bottom, in order, each as tall as its widget.</summary>
 	public void Reposition()
 	{
@@ -204,7 +202,7 @@ public class UITable : MonoBehaviour
 				UIWidget gw = grand.GetComponent<UIWidget>();
 				if (grand.gameObject.activeSelf && gw != null && gw.height > h) h = gw.height;
 			}
-			y -= h + padding;
+			y -= h;
 		}
 	}
 }

@@ -83,8 +83,6 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> SceneObjects() { return s_Objects.ToArray(); }
 
-		public static GameObject FindActive(string name) { return GameObject.Find(name); }
-
 		public static void LoadScene(string name)
 		{
 			Action build;
@@ -407,7 +405,6 @@ namespace UnityEngine
 			map[src] = go;
 			map[src.m_Transform] = go.m_Transform;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			go.m_bActiveSelf = src.m_bActiveSelf;
 			go.m_Transform.CopyLocal(src.m_Transform);
 			foreach (Component c in src.m_Components)
