@@ -106,7 +106,8 @@ namespace GamePlayer
 			Make.Animator(ready, false, "ready_go", 2f, false, new object[] { 2f, "InActive" });
 			ready.AddComponent<GameSceneUI_ReadyGo>().p_GameScene = scene;
 			GameObject vs = ui.m_pUIHeroVSBoss = Make.Sprite2D("HeroVSBoss", root, "hero_vs_boss", false).gameObject;
-			Make.Animator(vs, true, "idle", 1f, true, None, "HeroVSBoss", 2f, false, None);
+			Make.Animator(vs, true, "idle", 1f, true, None, "HeroVSBoss", 2f, false, new object[] { 2f, "Hide" });
+			vs.AddComponent<ClipHides>();
 
 			GameObject hb = scene.Hero_Board = Make.Obj("Hero_Board", root);
 			GameSceneUI_Hero_Board heroBoard = ui.m_pHeroBoard = hb.AddComponent<GameSceneUI_Hero_Board>();
@@ -169,6 +170,7 @@ namespace GamePlayer
 			Make.Button("ShareFacebook", free, scene, "ClickFreePopupFacebook");
 			Make.Button("CloseFreePopup", free, scene, "CloseFreePopup");
 			scene.Screen_Lock = Make.Sprite2D("Screen_Lock", root, "screen_lock", false).gameObject;
+			scene.Screen_Lock.AddComponent<TouchLock>();
 
 			// the minimap: icons of what is on the field, the camera's view; pressing and dragging moves the camera
 			UI2DSprite map = Make.Sprite2D("Mini_Map", root, "minimap");

@@ -24,6 +24,7 @@ namespace GamePlayer
 		public void Boot()
 		{
 			Host.Log = s => m_Out.WriteLine("log: " + s);
+			Host.Sound = s => m_Out.WriteLine("sound: " + s);
 			Common.Register();
 			FrontScenes.Register();
 			ShopScenes.Register();
@@ -82,10 +83,18 @@ namespace GamePlayer
 			return col == null || col.enabled;
 		}
 
+		// A shown TouchLock covers the screen above everything: it takes every tap.
+		static bool Locked(GameObject go)
+		{
+			foreach (GameObject o in Host.SceneObjects())
+				if (o != go && o.activeInHierarchy && o.GetComponent<TouchLock>() != null) return true;
+			return false;
+		}
+
 		void Click(string szName)
 		{
 			GameObject go = Target(szName);
-			if (go == null || !Touchable(go)) return;
+			if (go == null || !Touchable(go) || Locked(go)) return;
 			go.SendMessage("OnPress", true);
 			if (go.activeInHierarchy) go.SendMessage("OnPress", false);
 			if (go.activeInHierarchy) go.SendMessage("OnClick");
@@ -94,7 +103,7 @@ namespace GamePlayer
 		void Press(string szName)
 		{
 			GameObject go = Target(szName);
-			if (go == null || !Touchable(go)) return;
+			if (go == null || !Touchable(go) || Locked(go)) return;
 			m_Pressed = go;
 			m_bDragged = false;
 			go.SendMessage("OnPress", true);
@@ -133,10 +142,14 @@ namespace GamePlayer
 			return sb.ToString();
 		}
 
-		// What an object shows: its text, sprite, fill and colour, whether it is a button, what it plays.
+		// What an object shows: its text, sprite, fill and colour (times its panels' alpha, as NGUI
+		// draws it), whether it is a button, what it plays.
 		public static string Describe(GameObject go)
 		{
 			List<string> parts = new List<string>();
+			float fPanelAlpha = 1f;
+			for (Transform t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<UIPanel>() != null) fPanelAlpha *= t.GetComponent<UIPanel>().alpha;
 			foreach (UIWidget w in go.GetComponents<UIWidget>())
 			{
 				if (!w.enabled) continue;
@@ -146,7 +159,9 @@ namespace GamePlayer
 				if (label != null) parts.Add("\"" + label.text.Replace("\n", "\\n") + "\"");
 				if (sprite != null) parts.Add("sprite " + sprite.spriteName + Fill(sprite.fillAmount));
 				if (sprite2D != null) parts.Add("sprite " + sprite2D.spriteName + Fill(sprite2D.fillAmount));
-				if (w.color != Color.white) parts.Add(ColourName(w.color));
+				Color c = w.color;
+				c.a *= fPanelAlpha;
+				if (c != Color.white) parts.Add(ColourName(c));
 			}
 			SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
 			if (sr != null && sr.sprite != null) parts.Add("sprite " + sr.sprite.name + (sr.color != Color.white ? " " + ColourName(sr.color) : string.Empty));
@@ -190,6 +205,8 @@ namespace GamePlayer
 			if (szWhat.Length > 0) sb.AppendLine("  shows: " + szWhat);
 			Vector3 p = go.transform.localPosition;
 			sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  position: {0:0.##} {1:0.##} {2:0.##}", p.x, p.y, p.z));
+			Vector3 scale = go.transform.localScale;
+			sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "  scale: {0:0.##} {1:0.##} {2:0.##}", scale.x, scale.y, scale.z));
 			return sb.ToString();
 		}
 	}

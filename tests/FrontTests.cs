@@ -17,7 +17,7 @@ public class FrontTests
 
 	static string Bgm() { AudioSource a = Manager.Get().GetComponent<AudioSource>(); return a.isPlaying ? a.clip.name : "silence"; }
 
-	static int Played(string szClip) { return AudioSource.s_Played.Count(c => c == szClip); }
+	static int Played(Session s, string szClip) { return s.Output.Split('\n').Count(line => line == "sound: " + szClip); }
 
 	// Samples an alpha every frame for a second: it goes down to nothing and back up.
 	static void Blinks(Session s, System.Func<float> alpha)
@@ -37,7 +37,7 @@ public class FrontTests
 			Assert.Contains("Logo: sprite logo", s.Run("look"));
 			s.Run("wait 2.2");
 			Assert.Equal("Loading", s.Scene);
-			Assert.Equal(1, Played("effect_logo"));
+			Assert.Equal(1, Played(s, "effect_logo"));
 			s.Run("wait 0.8");
 			Assert.Equal("Main", s.Scene);
 			Assert.Equal("bgm_main", Bgm());
@@ -90,8 +90,8 @@ public class FrontTests
 				Manager.Get().m_SystemLanguage = pair.Key;
 				Assert.Equal(pair.Value, Manager.Get_String_Index(40020));
 			}
-			Manager.Get().m_SystemLanguage = SystemLanguage.Spanish;
-			Assert.Equal("Reset", Manager.Get_String_Index(40030));	// no Spanish text: English
+			Manager.Get().m_SystemLanguage = SystemLanguage.Russian;
+			Assert.Equal("Выйти из игры?", Manager.Get_String_Index(40090));
 			Assert.Equal("", Manager.Get_String_Index(12345));
 		}
 	}
@@ -129,9 +129,9 @@ public class FrontTests
 			Assert.Equal("bgm_main", Bgm());
 
 			s.Run("click SFX_ON");
-			int iClicks = Played("effect_click");
+			int iClicks = Played(s, "effect_click");
 			s.Run("wait 0.2", "click PUSH_ON");
-			Assert.Equal(iClicks, Played("effect_click"));
+			Assert.Equal(iClicks, Played(s, "effect_click"));
 			Assert.False(Manager.Get_Data_Manager().m_bSFX.Get_Bool());
 			Assert.Equal(1, Tapjoy.TapjoySdk.UserLevel);
 			Assert.False(Manager.Get_Data_Manager().m_bPush.Get_Bool());
@@ -365,9 +365,9 @@ public class FrontTests
 			Assert.True(File.Exists(Path.Combine(s.DataPath, "openning.png")));
 
 			Blinks(s, () => s.Get<UIPanel>("MoveToShop").alpha);
-			int iPopups = Played("effect_popup");
+			int iPopups = Played(s, "effect_popup");
 			s.Run("click Open_Help", "wait 0.1");
-			Assert.Equal(iPopups + 1, Played("effect_popup"));
+			Assert.Equal(iPopups + 1, Played(s, "effect_popup"));
 			Blinks(s, () => s.Get<UILabel>("Help_Touch_Label").alpha);
 
 			s.Run("key Escape", "wait 0.5");

@@ -482,10 +482,11 @@ public class GameTests
 			Assert.DoesNotContain("Gold_Number", look);
 			Assert.Contains("HeroVSBoss: sprite hero_vs_boss", look);
 			look = s.Run("wait 1", "click ReadyGoCheck", "wait 2", "look");
-			Assert.Equal("HeroVSBoss", s.Find("HeroVSBoss").GetComponent<Animator>().currentState);
+			Assert.Equal("HeroVSBoss", GameScene._t.GetUIHeroVSBoss().GetComponent<Animator>().currentState);
 			Assert.False(Data.m_bPlayGame);						// ready-go two seconds after the boss show
 			look = s.Run("wait 2.1", "look");
 			Assert.Contains("Manager: playing bgm_boss", look);
+			Assert.DoesNotContain("HeroVSBoss", look);						// its clip ended
 			Assert.DoesNotContain("worker: sprite worker", look);
 			s.Run("click Hero_Slot_1", "click Hero_Slot_2");			// both at once, for nothing
 			Assert.Equal(9999, Data.Gold);
@@ -493,11 +494,13 @@ public class GameTests
 
 			StringBuilder seen = new StringBuilder();
 			for (int i = 0; i < 40 && !s.IsActive("Result_Victory"); i++)
-				seen.Append(s.Run("wait 3", "click Unit_cat_01", "click Unit_cat_02", i % 5 == 4 ? "click Hero_Slot_1" : "wait 0", "look"));
+				seen.Append(s.Run("wait 3", "click Unit_cat_01", "click Unit_cat_02", i % 5 == 4 ? "click Hero_Slot_1" : "wait 0",
+					i % 5 == 4 ? "click Hero_Slot_2" : "wait 0", "look"));		// the second skill's tap goes to the cut-in's lock
 			Assert.Contains("boss_01: sprite boss_01", seen.ToString());
 			Assert.Contains("Warning: sprite warning", seen.ToString());
 			Assert.Contains("Guage_enemy: sprite guage_enemy fill 0.5", seen.ToString());	// the boss's HP
 			Assert.True(s.IsActive("Result_Victory"));
+			Assert.Equal(1f, Time.timeScale);
 			Assert.False(s.IsActive("Boss_Icon(Clone)"));
 			Assert.Contains("log: DEV clear stage(10)", s.Output);
 		}
@@ -638,7 +641,7 @@ public class GameTests
 	[Fact]
 	public void Job36_HitSparkPlaysItsFramesFadesAndReleases_LayoutFitsTheScreen()
 	{
-		using (Session s = Open(2))
+		using (Session s = Open(2, d => { Host.ScreenWidth = 800; Host.ScreenHeight = 600; }))
 		{
 			s.Run("wait 1");
 			GameScene._t.m_Field_Effect.Add_Hit_Effect(2, Vector3.zero);	// as a blow lands
@@ -652,8 +655,8 @@ public class GameTests
 			Assert.InRange(spark.color.a, 0.01f, 0.9f);
 			s.Run("wait 0.3");
 			Assert.False(spark.gameObject.activeInHierarchy);			// back in the pool
-			Assert.Equal(Vector3.one, s.Find("UI Root").transform.localScale);
-			Assert.Equal(Vector3.one, s.Find("Field").transform.localScale);
+			Assert.Equal(new Vector3(1f, 1.25f, 1f), s.Find("UI Root").transform.localScale);	// 800x600: taller than 800x480
+			Assert.Equal(new Vector3(0.8f, 0.8f, 1f), s.Find("Field").transform.localScale);
 		}
 	}
 }

@@ -183,7 +183,7 @@ public class MinigameTests
 			look = s.Run("wait 10", "look");
 			Assert.Contains("Close: sprite bt_Close, button", look);
 			Assert.Contains("Firework_3: sprite mini_firework", look);
-			Assert.Contains("mini_2", AudioSource.s_Played);
+			Assert.Contains("sound: mini_2", s.Output);
 
 			s.Run("click Close", "wait 1");
 			Assert.Equal("Shop", s.Scene);
@@ -217,7 +217,7 @@ public class MinigameTests
 			s.Run("wait 2.2", "click Bet", "wait 0.5", "click Stop");
 			Assert.Equal(1, Data.BonusGameIndex);
 			string look = s.Run("wait 10", "look");
-			Assert.Contains("mini_0", AudioSource.s_Played);
+			Assert.Contains("sound: mini_0", s.Output);
 			Assert.DoesNotContain("Firework_1", look);
 			s.Run("click Close", "wait 1");
 			Assert.Equal(diamonds, Data.Diamond);

@@ -22,6 +22,8 @@ public sealed class Session : IDisposable
 	{
 		m_szDataPath = szDataPath;
 		Host.Language = language;
+		Host.ScreenWidth = 800;
+		Host.ScreenHeight = 480;
 		Boot();
 	}
 

@@ -1,6 +1,5 @@
-// Stand-in for Everyplay (game-play recording and sharing): keeps the recording state and metadata;
+// Stand-in for Everyplay (game-play recording and sharing): keeps the recording state;
 // nothing is filmed, playing the last recording logs.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Everyplay
@@ -9,9 +8,7 @@ public class Everyplay
 
 	bool m_bRecording;
 	bool m_bHasRecording;
-	public readonly Dictionary<string, object> Metadata = new Dictionary<string, object>();
 
-	public bool IsRecording() { return m_bRecording; }
 	public void StartRecording() { m_bRecording = true; }
 
 	public void StopRecording()
@@ -20,7 +17,7 @@ public class Everyplay
 		m_bRecording = false;
 	}
 
-	public void SetMetadata(string key, object value) { Metadata[key] = value; }
+	public void SetMetadata(string key, object value) { }
 
 	public void PlayLastRecording()
 	{

@@ -18,37 +18,24 @@ namespace Soomla.Store
 {
 	public class PurchasableVirtualItem
 	{
-		public string Name { get; private set; }
 		public string ItemId { get; private set; }
-		public PurchasableVirtualItem(string name, string itemId) { Name = name; ItemId = itemId; }
-	}
-
-	public class VirtualCurrency
-	{
-		public string Name { get; private set; }
-		public string ItemId { get; private set; }
-		public VirtualCurrency(string name, string itemId) { Name = name; ItemId = itemId; }
+		public PurchasableVirtualItem(string itemId) { ItemId = itemId; }
 	}
 
 	public class VirtualCurrencyPack : PurchasableVirtualItem
 	{
 		public int CurrencyAmount { get; private set; }
-		public string CurrencyItemId { get; private set; }
-		public VirtualCurrencyPack(string name, string itemId, int currencyAmount, string currencyItemId) : base(name, itemId)
-		{
-			CurrencyAmount = currencyAmount;
-			CurrencyItemId = currencyItemId;
-		}
+		public VirtualCurrencyPack(string itemId, int currencyAmount) : base(itemId) { CurrencyAmount = currencyAmount; }
 	}
 
 	// Named by the game's unused handlers only.
+	public class VirtualCurrency { }
 	public class VirtualGood { }
 	public class EquippableVG { }
 	public class UpgradeVG { }
 
 	public interface IStoreAssets
 	{
-		VirtualCurrency[] GetCurrencies();
 		VirtualCurrencyPack[] GetCurrencyPacks();
 	}
 

@@ -1,7 +1,6 @@
 // Stand-in for the Tapjoy SDK (offer-wall currency, placements, user level, actions): nothing is
 // shown or earned; the SDK keeps what the game sets, the balance stays 0 and a shown placement logs.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Tapjoy
@@ -11,11 +10,9 @@ namespace Tapjoy
 		static int s_iBalance;
 
 		public static int UserLevel { get; private set; }
-		/// <summary>The ids given to ActionComplete, in order.</summary>
-		public static readonly List<string> CompletedActions = new List<string>();
 
 		public static void SetUserLevel(int level) { UserLevel = level; }
-		public static void ActionComplete(string actionId) { CompletedActions.Add(actionId); }
+		public static void ActionComplete(string actionId) { }
 
 		/// <summary>Answers the balance of Tapjoy currency earned (none can be earned here).</summary>
 		public static void GetCurrencyBalance(Action<int> onBalance) { onBalance(s_iBalance); }

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads: every ad is ready and is watched to the end.
+// Stand-in for Unity Ads (ads are not rebuilt): every ad is ready and is watched to the end.
 using System;
 
 namespace UnityEngine.Advertisements

@@ -68,8 +68,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		/// <summary>Every clip played at a point (sound effects), oldest first.</summary>
-		public static readonly List<string> s_Played = new List<string>();
 		[SerializeField] AudioClip m_Clip;
 		[SerializeField] bool m_bLoop;
 		bool m_bPlaying;
@@ -82,7 +80,7 @@ namespace UnityEngine
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
-			if (clip != null) s_Played.Add(clip.name);
+			if (clip != null) Host.Sound(clip.name);
 		}
 	}
 
@@ -194,19 +192,15 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		[SerializeField] Vector2 m_Size = new Vector2(1f, 1f);
-		[SerializeField] Vector2 m_Offset;
 		public Vector2 size { get { return m_Size; } set { m_Size = value; } }
-		public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
 
 		internal bool Overlaps(BoxCollider2D other)
 		{
 			Vector3 a = transform.position, b = other.transform.position;
 			Vector3 sa = transform.lossyScale, sb = other.transform.lossyScale;
-			float ax = a.x + m_Offset.x * sa.x, ay = a.y + m_Offset.y * sa.y;
-			float bx = b.x + other.m_Offset.x * sb.x, by = b.y + other.m_Offset.y * sb.y;
 			float hw = (Math.Abs(m_Size.x * sa.x) + Math.Abs(other.m_Size.x * sb.x)) / 2f;
 			float hh = (Math.Abs(m_Size.y * sa.y) + Math.Abs(other.m_Size.y * sb.y)) / 2f;
-			return Math.Abs(ax - bx) < hw && Math.Abs(ay - by) < hh;
+			return Math.Abs(a.x - b.x) < hw && Math.Abs(a.y - b.y) < hh;
 		}
 	}
 
@@ -219,7 +213,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
+		static readonly Vector2 s_Gravity = new Vector2(0f, -9.81f);
 		static readonly HashSet<KeyValuePair<BoxCollider2D, BoxCollider2D>> s_Touching = new HashSet<KeyValuePair<BoxCollider2D, BoxCollider2D>>();
 
 		// Moves every body by its velocity under gravity; a trigger pair that begins to overlap sends
@@ -234,7 +228,7 @@ namespace UnityEngine
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body != null && dt > 0f)
 				{
-					body.velocity = body.velocity + gravity * (body.gravityScale * dt);
+					body.velocity = body.velocity + s_Gravity * (body.gravityScale * dt);
 					go.transform.position = go.transform.position + (Vector3)(body.velocity * dt);
 				}
 				foreach (Component c in go.m_Components)

@@ -31,7 +31,13 @@ namespace UnityEngine
 		/// <summary>Every Debug line goes here; the player prints it.</summary>
 		public static Action<string> Log = s => Console.WriteLine("log: " + s);
 		public static SystemLanguage Language = LanguageFromEnvironment();
-		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		/// <summary>NETWORK=off: the device is offline; otherwise on Wi-Fi.</summary>
+		public static NetworkReachability Reachability = Environment.GetEnvironmentVariable("NETWORK") == "off"
+			? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+		/// <summary>The screen in pixels (Screen.width, Screen.height).</summary>
+		public static int ScreenWidth = 800, ScreenHeight = 480;
+		/// <summary>Every sound played at a point (a one-shot sound effect) goes here; the player prints it.</summary>
+		public static Action<string> Sound = s => { };
 		/// <summary>What GUI.Label and GUI.Button showed in the last OnGUI pass.</summary>
 		public static readonly List<string> GuiTexts = new List<string>();
 
@@ -75,7 +81,6 @@ namespace UnityEngine
 			FrameCount = 0;
 			Time.Reset();
 			Input.Reset();
-			AudioSource.s_Played.Clear();
 			PlayerPrefs.Reload();
 		}
 
@@ -133,7 +138,7 @@ namespace UnityEngine
 					mb.m_bStarted = true;
 					bMore = true;
 					object result = Call(mb, "Start", null, false);
-					if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result, "Start");
+					if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result);
 				}
 			}
 
@@ -250,7 +255,7 @@ namespace UnityEngine
 				b.m_bEnableSent = false;
 				if (b is MonoBehaviour) Call(b, "OnDisable", null, false);
 			}
-			if (b is MonoBehaviour) StopCoroutines((MonoBehaviour)b, null);
+			if (b is MonoBehaviour) StopCoroutines((MonoBehaviour)b);
 		}
 
 		internal static void EnabledChanged(Behaviour b)
@@ -538,23 +543,23 @@ namespace UnityEngine
 
 		// ------------------------------------------------------------------ coroutines
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { m_Owner = owner, m_Routine = routine, m_szName = name };
+			Coroutine co = new Coroutine { m_Owner = owner, m_Routine = routine };
 			s_Coroutines.Add(co);
 			Step(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in s_Coroutines)
-				if (co.m_Owner == (object)owner && (name == null || co.m_szName == name)) co.m_bDone = true;
+				if (co.m_Owner == (object)owner) co.m_bDone = true;
 		}
 
 		static void Step(Coroutine co)

@@ -18,7 +18,6 @@ namespace UnityEngine
 	public struct Vector3
 	{
 		public float x, y, z;
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -100,8 +99,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 800; } }
-		public static int height { get { return 480; } }
+		public static int width { get { return Host.ScreenWidth; } }
+		public static int height { get { return Host.ScreenHeight; } }
 	}
 
 	public enum Space { World, Self }

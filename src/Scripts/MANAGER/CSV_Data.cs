@@ -142,7 +142,7 @@ public class CSV_STAGE_DATA : CSV_Row
 	}
 }
 
-// STRING : Index,Ko,En,Jp,Cn,Tw,Sp,Ru (빈 칸이나 없는 칸은 영어)
+// STRING : Index,Ko,En,Jp,Cn,Tw,Sp,Ru
 public class CSV_STRING_DATA : CSV_Row
 {
 	public string szKo;
@@ -155,20 +155,13 @@ public class CSV_STRING_DATA : CSV_Row
 
 	public override void Parse(string[] pColumns)
 	{
+		szKo = pColumns[1];
 		szEn = pColumns[2];
-		szKo = Text(pColumns, 1);
-		szJp = Text(pColumns, 3);
-		szCn = Text(pColumns, 4);
-		szTw = Text(pColumns, 5);
-		szSp = Text(pColumns, 6);
-		szRu = Text(pColumns, 7);
-	}
-
-	private string Text(string[] pColumns, int iColumn)
-	{
-		if (iColumn < pColumns.Length && pColumns[iColumn].Length > 0)
-			return pColumns[iColumn];
-		return szEn;
+		szJp = pColumns[3];
+		szCn = pColumns[4];
+		szTw = pColumns[5];
+		szSp = pColumns[6];
+		szRu = pColumns[7];
 	}
 }
 

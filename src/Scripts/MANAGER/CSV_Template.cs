@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -43,7 +42,7 @@ public abstract class CSV_Row
 }
 
 // Resources/CSV/<szName> : 첫 줄은 제목, 그 뒤 한 줄에 한 행, 쉼표로 나눈다
-// 쉼표가 든 칸은 "..." 로 감싼다 ("" 는 따옴표 한 개)
+// 쉼표가 든 칸은 "..." 로 감싼다
 public class CSV_Template<T> where T : CSV_Row, new()
 {
 	private Dictionary<int, T> m_pRows = new Dictionary<int, T>();
@@ -51,11 +50,6 @@ public class CSV_Template<T> where T : CSV_Row, new()
 	public CSV_Template(string szName)
 	{
 		TextAsset pText = Resources.Load("CSV/" + szName) as TextAsset;
-		if (pText == null)
-		{
-			Debug.LogError("CSV not found : " + szName);
-			return;
-		}
 
 		string[] pLines = pText.text.Split('\n');
 		for (int i = 1; i < pLines.Length; ++i)
@@ -64,18 +58,11 @@ public class CSV_Template<T> where T : CSV_Row, new()
 			if (szLine.Length == 0)
 				continue;
 
-			try
-			{
-				string[] pColumns = Split(szLine);
-				T pRow = new T();
-				pRow.iIndex = int.Parse(pColumns[0].Trim(), CultureInfo.InvariantCulture);
-				pRow.Parse(pColumns);
-				m_pRows[pRow.iIndex] = pRow;
-			}
-			catch (Exception e)
-			{
-				Debug.LogError("CSV " + szName + " line " + (i + 1) + " : " + e.Message);
-			}
+			string[] pColumns = Split(szLine);
+			T pRow = new T();
+			pRow.iIndex = int.Parse(pColumns[0].Trim(), CultureInfo.InvariantCulture);
+			pRow.Parse(pColumns);
+			m_pRows[pRow.iIndex] = pRow;
 		}
 	}
 
@@ -88,7 +75,7 @@ public class CSV_Template<T> where T : CSV_Row, new()
 		return null;
 	}
 
-	public static string[] Split(string szLine)
+	private static string[] Split(string szLine)
 	{
 		List<string> pColumns = new List<string>();
 		StringBuilder pCell = new StringBuilder();
@@ -99,15 +86,7 @@ public class CSV_Template<T> where T : CSV_Row, new()
 			char c = szLine[i];
 			if (c == '"')
 			{
-				if (bQuoted && i + 1 < szLine.Length && szLine[i + 1] == '"')
-				{
-					pCell.Append('"');
-					++i;
-				}
-				else
-				{
-					bQuoted = !bQuoted;
-				}
+				bQuoted = !bQuoted;
 			}
 			else if (c == ',' && !bQuoted)
 			{

@@ -5,14 +5,7 @@ using Soomla.Store;
  */
 public class iDiaAssets : IStoreAssets
 {
-	public const string DIAMOND_ITEM_ID = "diamond";
-
 	static readonly int[] s_iPackAmounts = { 45000, 26000, 12000, 5500, 3150, 1000 };
-
-	public VirtualCurrency[] GetCurrencies()
-	{
-		return new VirtualCurrency[] { new VirtualCurrency("Diamond", DIAMOND_ITEM_ID) };
-	}
 
 	public VirtualCurrencyPack[] GetCurrencyPacks()
 	{
@@ -20,7 +13,7 @@ public class iDiaAssets : IStoreAssets
 		for (int i = 0; i < packs.Length; i++)
 		{
 			int iAmount = s_iPackAmounts[i];
-			packs[i] = new VirtualCurrencyPack(iAmount + " Diamonds", "dia_" + iAmount, iAmount, DIAMOND_ITEM_ID);
+			packs[i] = new VirtualCurrencyPack("dia_" + iAmount, iAmount);
 		}
 		return packs;
 	}
