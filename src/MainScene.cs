@@ -138,14 +138,14 @@ public class MainScene : MonoBehaviour {
             bool bIsValidSerial = true;
             bIsValidSerial = PritavanApi.isBonusEnabled(text_serial);
 
-			Manager.Get_Data_Manager().m_bCouponFlag.Set_Bool(true);
-
             if (bIsValidSerial == false)
             {
                 TEXT_ERROR.SetActive(true);
             }
             else
             {
+				Manager.Get_Data_Manager().m_bCouponFlag.Set_Bool(true);
+
                 int iDia = Manager.Get_Data_Manager().Diamond;
                 Manager.Get_Data_Manager().Diamond = iDia + (int)26000;
 

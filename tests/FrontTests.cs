@@ -186,7 +186,7 @@ public class FrontTests
 	}
 
 	[Fact]
-	public void Job08_CouponInKorean_ServerRefuses_OneTry_CloseClears()
+	public void Job08_CouponInKorean_ServerRefuses_RefusedSerialLeavesTheCouponUnused_CloseClears()
 	{
 		using (Session s = AtMain(SystemLanguage.Korean))
 		{
@@ -202,7 +202,8 @@ public class FrontTests
 
 			string szOut = s.Run("type Input_text_Obj NYAN-5678", "click Click_Serial_Exchange");
 			Assert.True(s.IsActive("TEXT_ERROR"));
-			Assert.DoesNotContain("coupon server", szOut);	// tried once: not asked again
+			Assert.Contains("coupon server refused serial 'NYAN-5678'", szOut);	// a refused serial does not use up the coupon
+			Assert.False(Manager.Get_Data_Manager().m_bCouponFlag.Get_Bool());
 		}
 	}
 

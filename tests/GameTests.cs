@@ -182,6 +182,24 @@ public class GameTests
 		}
 	}
 
+	// Wave 112 is three dogs 42010 and one 42020: the order is a fair shuffle, each place as likely for the 42020.
+	[Fact]
+	public void EnemyWaves_MonstersComeInAnEvenlyShuffledOrder()
+	{
+		using (Session s = Open(6))
+		{
+			s.Run("wait 0.1");
+			int[] iPlaces = new int[4];
+			for (int i = 0; i < 400; i++)
+			{
+				GameScene._t.m_Enemy_Wave.m_pWave_Other_List.Clear();
+				GameScene._t.m_Enemy_Wave.Add_DefenseWave(0);
+				iPlaces[GameScene._t.m_Enemy_Wave.m_pWave_Other_List.FindIndex(w => w.m_iIndex == 42020)]++;
+			}
+			Assert.All(iPlaces, n => Assert.InRange(n, 70, 130));
+		}
+	}
+
 	[Fact]
 	public void Defeat_TheDogsBringOurHouseDown_BoardWithDiamonds_NothingSaved_ThenShop()
 	{

@@ -60,6 +60,11 @@ public class Pool_Manager : MonoBehaviour
 	//몹을 오브젝트 풀에 생성
 	public static void PoolingObject(string szPathFileName, int iCount)
 	{
+		if(m_NodePool == null)
+		{
+			CreatePool();
+		}
+
 #region prev
 		GameObject go = GetPrevObject(szPathFileName);
 

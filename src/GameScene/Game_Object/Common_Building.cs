@@ -50,7 +50,8 @@ public class Common_Building : MonoBehaviour
 		
 		if (m_fEffectTime < Time.time)
 		{
-			m_MiniMap_Unit.DamageUnit();
+			if (m_MiniMap_Unit != null)
+				m_MiniMap_Unit.DamageUnit();
 			
 			Vector3 vDamagePos = new Vector3(m_TargetHitPointTr.position.x, m_TargetHitPointTr.position.y + 0.1f, m_TargetHitPointTr.position.z);
 			

@@ -68,7 +68,7 @@ public class Character_Spawn : MonoBehaviour
 
 		if (m_fSortTime > 0.3f) {
 			m_fSortTime = 0;
-			m_pUnit_List.Sort((pA, pB) => { if( pA.m_MyHitPointTr.position.x < pB.m_MyHitPointTr.position.x ) { return -1; } return 1;} );
+			m_pUnit_List.Sort((pA, pB) => pA.m_MyHitPointTr.position.x.CompareTo(pB.m_MyHitPointTr.position.x) );
 		}
 	}
 

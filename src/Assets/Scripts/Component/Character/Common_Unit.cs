@@ -1175,6 +1175,8 @@ public class Common_Unit : MonoBehaviour
 		SpriteRenderer SpriteRenderer = m_Body.GetComponent<SpriteRenderer>();		
 		SpriteRenderer.color = new Color(116.0f / 255.0f, 163.0f / 255.0f, 255.0f / 255.0f);		
 		
+		if(m_Magic8_Effect != null)
+			Pool_Manager.ReleaseObject(m_Magic8_Effect);
 		m_Magic8_Effect = Pool_Manager.CreateObject("PreFab/Effect/Magic_8");
 		Transform skillTr = m_Magic8_Effect.transform;
 		skillTr.parent = m_ThisTr;

@@ -51,7 +51,7 @@ public class Damage_Text_Effect : MonoBehaviour
 				if( m_fStartTime + 0.2f < fTime )
 				{
 					m_Label.color = new Color(1.0f, 1.0f, 1.0f, m_Label.color.a - 0.1f);
-                    m_LabelBg.color = new Color(0.0f, 0.0f, 0.0f, m_Label.color.a - 0.1f);
+                    m_LabelBg.color = new Color(0.0f, 0.0f, 0.0f, m_LabelBg.color.a - 0.1f);
 					if( m_Label.color.a < 0.1f )
 					{
 						m_bPlay = false;

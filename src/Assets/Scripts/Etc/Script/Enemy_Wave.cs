@@ -118,10 +118,13 @@ public class Enemy_Wave : MonoBehaviour
 				monsters.Add( i );
 		}
 		
-		monsters.Sort( delegate(int x, int y) 
-					  { 
-					  	return Random.value < 0.5f ? -1 : 1; 
-					  } ); 
+		for( int i=monsters.Count-1; i>0; --i )
+		{
+			int j = Random.Range( 0, i+1 );
+			int iTemp = monsters[i];
+			monsters[i] = monsters[j];
+			monsters[j] = iTemp;
+		}
 
 		float fTime = m_fTime;
 		if( bUnitDelay )

@@ -48,7 +48,7 @@ public class Speech_Bubble : MonoBehaviour
 	
 	private int ConvertToTimestamp( System.DateTime value )
 	{
-	    System.TimeSpan span = (value - new System.DateTime(1970, 1, 1, 0, 0, 0, 0).ToLocalTime());
+	    System.TimeSpan span = (value - new System.DateTime(1970, 1, 1, 0, 0, 0, 0, System.DateTimeKind.Utc));
 		// Return the total seconds (which is a UNIX timestamp)
 		return (int)span.TotalSeconds;
 	}

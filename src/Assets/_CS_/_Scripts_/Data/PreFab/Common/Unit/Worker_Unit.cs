@@ -131,7 +131,8 @@ public class Worker_Unit : MonoBehaviour {
     public void Die()
     {
         GameScene._t.m_Character_Ghost.Add_Ghost(31010, m_hpBarTr.position);
-        m_MiniMap_Unit.enabled = true;
+        if (m_MiniMap_Unit != null)
+            m_MiniMap_Unit.enabled = true;
         Pool_Manager.ReleaseObject(gameObject);
     }
 
