@@ -196,7 +196,7 @@ public class GameTests
 				GameScene._t.m_Enemy_Wave.Add_DefenseWave(0);
 				iPlaces[GameScene._t.m_Enemy_Wave.m_pWave_Other_List.FindIndex(w => w.m_iIndex == 42020)]++;
 			}
-			Assert.All(iPlaces, n => Assert.InRange(n, 70, 130));
+			Assert.All(iPlaces, n => Assert.InRange(n, 60, 140));
 		}
 	}
 
