@@ -1,3 +1,4 @@
+// The Unity player's start: takes the screen size from the command line, then runs typed commands (Player.cs).
 using System;
 using UnityEngine;
 
