@@ -14,7 +14,7 @@ public class GameSceneUI_Building_Upgrade : MonoBehaviour
 
 	void Start () 
 	{
-		m_BuildingData = CSV_Manager.Building_Data(10010);
+		m_BuildingData = CSV_Manager.Building_Data(Data_Manager.m_iBuildingUserIndex);
 		CheckVisibleButton();
 	}
 
@@ -48,7 +48,7 @@ public class GameSceneUI_Building_Upgrade : MonoBehaviour
 
 	bool IsMaxLevel(int iLevel)
 	{
-		if(iLevel >= 3)
+		if(iLevel >= Buiding_User.m_iMaxLevel)
 			return true;
 		return false;
 	}

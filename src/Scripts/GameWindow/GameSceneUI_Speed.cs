@@ -14,9 +14,9 @@ public class GameSceneUI_Speed : MonoBehaviour {
 	}
 
 	private void InitMaxTimeScale() {
-		if(Manager.Get_Data_Manager().GetCharData(61090).iCount > 0) {
+		if(Manager.Get_Data_Manager().GetCharData(Data_Manager.m_iSpeed2Index).iCount > 0) {
 			m_iMaxTimeScale.Set(2);
-			if(Manager.Get_Data_Manager().GetCharData(61100).iCount > 0) {
+			if(Manager.Get_Data_Manager().GetCharData(Data_Manager.m_iSpeed3Index).iCount > 0) {
 				m_iMaxTimeScale.Set(3);
 			}
 		} else {
@@ -29,7 +29,7 @@ public class GameSceneUI_Speed : MonoBehaviour {
 		if(m_iMaxTimeScale.Get() < m_iTimeScale.Get()) {
 			m_iTimeScale.Set(1);
 		}
-		Time.timeScale = (float)m_iTimeScale.Get();
+		Time.timeScale = m_iTimeScale.Get();
 		m_TextSpeed.text = "X" + m_iTimeScale.Get().ToString();
 	}
 
@@ -38,6 +38,6 @@ public class GameSceneUI_Speed : MonoBehaviour {
 	}
 
 	public void Resume() {
-		Time.timeScale = (float)m_iTimeScale.Get();
+		Time.timeScale = m_iTimeScale.Get();
 	}
 }

@@ -90,22 +90,22 @@ public class GameSceneUI_Tutorial : MonoBehaviour {
 		case 1:
 			NextStep();
 			SetTextString(33020);
-			GameScene._t.GetUnitBoard().ReleaseLock(31010);
-			GameScene._t.GetUnitBoard().StartAnimationBlink(31010);
+			GameScene._t.GetUnitBoard().ReleaseLock(Data_Manager.m_iWorkerIndex);
+			GameScene._t.GetUnitBoard().StartAnimationBlink(Data_Manager.m_iWorkerIndex);
 			GetComponent<BoxCollider2D>().enabled = false;
 			break;
 		case 2:
 			NextStep();
 			SetTextString(33030);
-			GameScene._t.GetUnitBoard().ReleaseLock(32010);
-			GameScene._t.GetUnitBoard().ReleaseLock(32020);
-			GameScene._t.GetUnitBoard().StartAnimationBlink(32010);
-			GameScene._t.GetUnitBoard().StartAnimationBlink(32020);
+			GameScene._t.GetUnitBoard().ReleaseLock(Data_Manager.m_iKarosIndex);
+			GameScene._t.GetUnitBoard().ReleaseLock(Data_Manager.m_iRobinIndex);
+			GameScene._t.GetUnitBoard().StartAnimationBlink(Data_Manager.m_iKarosIndex);
+			GameScene._t.GetUnitBoard().StartAnimationBlink(Data_Manager.m_iRobinIndex);
 			break;
 		case 3:
 			NextStep();
 			SetTextString(33040);
-			GameScene._t.ForceCameraMove(1136f);
+			GameScene._t.ForceCameraMove(GameScene.m_fLimitCameraPos);
 			GameScene._t.m_Enemy_Wave.Start_Enemy_Wave_Tutorial();
 			StartCoroutine("StepFour");
 			break;

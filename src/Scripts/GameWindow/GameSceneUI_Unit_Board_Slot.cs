@@ -27,7 +27,7 @@ public class GameSceneUI_Unit_Board_Slot : MonoBehaviour {
 		m_CharCsvData = CSV_Manager.Char_Data(m_iIndex);
 		m_fPrevCreateTime = Time.time - m_CharCsvData.fBuildTime;
 		m_Sprite = gameObject.GetComponent<UI2DSprite>();
-		if(m_iIndex != 31010) {
+		if(m_iIndex != Data_Manager.m_iWorkerIndex) {
 			m_iLevel = Manager.Get_Data_Manager().GetCharData(m_iIndex).iLevel;
 			m_TextLevel.text = "LV." + m_iLevel.ToString();
 		}
@@ -120,7 +120,7 @@ public class GameSceneUI_Unit_Board_Slot : MonoBehaviour {
 			if(m_bBlink) {
 				GameScene._t.GetUnitBoard().AllStopAnimationBlink();
 			}
-			if(m_iIndex == 31010) {
+			if(m_iIndex == Data_Manager.m_iWorkerIndex) {
 				GameScene._t.GetTutorial().AddWoker();
 			} else {
 				GameScene._t.GetTutorial().CreateBattleUnit();
@@ -129,7 +129,7 @@ public class GameSceneUI_Unit_Board_Slot : MonoBehaviour {
 	}
 
 	private bool CheckMaxWorker() {
-		if(m_iIndex == 31010 && m_Character_Spawn.IsFullWorker()) {
+		if(m_iIndex == Data_Manager.m_iWorkerIndex && m_Character_Spawn.IsFullWorker()) {
 			return false;
 		}
 		return true;
@@ -153,7 +153,7 @@ public class GameSceneUI_Unit_Board_Slot : MonoBehaviour {
 	}
 
 	public void CheckVisibleSlot() {
-		if(m_iIndex == 31010) {
+		if(m_iIndex == Data_Manager.m_iWorkerIndex) {
 			if(m_Character_Spawn.IsFullWorker()) {
 				m_Sprite.color = Color.gray;
 				m_TextPrice.text = "MAX";

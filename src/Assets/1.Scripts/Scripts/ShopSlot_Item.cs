@@ -36,7 +36,7 @@ public class ShopSlot_Item : MonoBehaviour {
         UT = GameObject.Find("Table").GetComponent<UITable>();
         m_UI2DSprite = gameObject.GetComponent<UI2DSprite>();
 
-        if(Index == 61090 )
+        if(Index == Data_Manager.m_iSpeed2Index )
         {
             m_Speed3Item = GameObject.Find("Slot2").gameObject.GetComponent<ShopSlot_Item>();
         }
@@ -122,13 +122,13 @@ public class ShopSlot_Item : MonoBehaviour {
     {
         bool bResult = false;
 
-        if(Index == 61090)
+        if(Index == Data_Manager.m_iSpeed2Index)
         {
             bResult = (m_pCharData.iCount > 0);
         }
-        else if(Index == 61100)
+        else if(Index == Data_Manager.m_iSpeed3Index)
         {
-            if(m_pCharData.iCount > 0 || Manager.Get_Data_Manager().GetCharData(61090).iCount < 1)
+            if(m_pCharData.iCount > 0 || Manager.Get_Data_Manager().GetCharData(Data_Manager.m_iSpeed2Index).iCount < 1)
             {
                 bResult = true;
             }

@@ -37,7 +37,7 @@ public class Character_Spawn : MonoBehaviour
 	
 		Vector3 vPos;
 
-		if (iIndex == 31010) {
+		if (iIndex == Data_Manager.m_iWorkerIndex) {
 			vPos = new Vector3( -11.5f, -1.35f, 0f );
 			m_iWorkerCount++;
 		}

@@ -109,9 +109,9 @@ public class GameSceneUI_Mini_Map : MonoBehaviour
         float fReflectMove = Screen.width * (m_Sprite.width - 54.0f) / 800.0f;
         float fMoveX = m_fWorldWidth * fMove / fReflectMove;
 
-        if (Math.Abs(fMoveX) > 1136.0f)
+        if (Math.Abs(fMoveX) > GameScene.m_fLimitCameraPos)
         {
-            fMoveX = (fMoveX > 0) ? 1136.0f : -1136.0f;
+            fMoveX = (fMoveX > 0) ? GameScene.m_fLimitCameraPos : -GameScene.m_fLimitCameraPos;
         }
         MinimapMove(fMoveX);
     }

@@ -37,8 +37,8 @@ public class Enemy_Wave : MonoBehaviour
 		if(0 != m_pCSV_Stage_Data.iAttackWaveIndexes[m_iAttack_Wave])
 		{
 			Add_AttackWave(m_iAttack_Wave++);
-			if(m_iAttack_Wave > 4)
-				m_iAttack_Wave = 4;
+			if(m_iAttack_Wave > m_iLastWave)
+				m_iAttack_Wave = m_iLastWave;
 		}
 
 		float first_start = 1000.0f;
@@ -63,9 +63,9 @@ public class Enemy_Wave : MonoBehaviour
         if( (0 == m_pWave_Attack_List.Count) && (0 != m_pCSV_Stage_Data.iAttackWaveIndexes[m_iAttack_Wave]) )
         {
             Add_AttackWave( m_iAttack_Wave++ );
-            if(m_iAttack_Wave > 4)
+            if(m_iAttack_Wave > m_iLastWave)
             {
-                m_iAttack_Wave = 4;
+                m_iAttack_Wave = m_iLastWave;
                 m_bNoStartDelay = true;
             }
         }
@@ -103,7 +103,7 @@ public class Enemy_Wave : MonoBehaviour
 	}
 	void AddWave( List<Wave_Unit> pList, int iWave_Index, bool bUnitDelay, bool bNoStartDelay )
 	{
-		if( (int)0 == iWave_Index )
+		if( 0 == iWave_Index )
 			return;
 
 		CSV_WAVE_DATA cCSV_WAVE_DATA = CSV_Manager.Wave_Data( iWave_Index );
@@ -111,7 +111,7 @@ public class Enemy_Wave : MonoBehaviour
 		List<int> monsters = new List<int>();
 		for( int i=0; i<5; ++i )
 		{
-			if( (int)0 == cCSV_WAVE_DATA.monsters[i].nIndex )
+			if( 0 == cCSV_WAVE_DATA.monsters[i].nIndex )
 				continue;
 
 			for( int j=0; j<cCSV_WAVE_DATA.monsters[i].nCount; ++j )

@@ -35,7 +35,7 @@ public class Buiding_User : MonoBehaviour
 
 	void Start ()
 	{
-		m_BuildingData = CSV_Manager.Building_Data (10010);
+		m_BuildingData = CSV_Manager.Building_Data (Data_Manager.m_iBuildingUserIndex);
 		m_BuildingGuageAnimation = m_BuildingGuage.GetComponent<Animator> ();
 	}
 

@@ -130,7 +130,7 @@ public class Worker_Unit : MonoBehaviour {
     //패배.
     public void Die()
     {
-        GameScene._t.m_Character_Ghost.Add_Ghost(31010, m_hpBarTr.position);
+        GameScene._t.m_Character_Ghost.Add_Ghost(Data_Manager.m_iWorkerIndex, m_hpBarTr.position);
         if (m_MiniMap_Unit != null)
             m_MiniMap_Unit.enabled = true;
         Pool_Manager.ReleaseObject(gameObject);
