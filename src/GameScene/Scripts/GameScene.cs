@@ -254,9 +254,9 @@ public class GameScene : MonoBehaviour
 
 	private void CreateWorker()
 	{
-		m_Character_User.CharacterSpawn(31010, 1);
+		m_Character_User.CharacterSpawn(Data_Manager.m_iWorkerIndex, 1);
 
-		CSV_CHAR_DATA characSV = CSV_Manager.Char_Data(31010);
+		CSV_CHAR_DATA characSV = CSV_Manager.Char_Data(Data_Manager.m_iWorkerIndex);
 
 		Manager.Get_Data_Manager().Gold -= characSV.iNeedMoney;
 	}
@@ -346,11 +346,11 @@ public class GameScene : MonoBehaviour
 			if (IsTutorialMode())
 			{
 				Manager.Get_Data_Manager().m_bTutoial.Set(1);
-				CharDataNode theHero = Manager.Get_Data_Manager().GetCharData(33020);
+				CharDataNode theHero = Manager.Get_Data_Manager().GetCharData(Data_Manager.m_iTutorialRewardHeroIndex);
 				theHero.bPlayable = true;
 				
 				if(Manager.Get_Data_Manager().IsHeroSelect() == false)
-					Manager.Get_Data_Manager().AddHeroSelect (33020);
+					Manager.Get_Data_Manager().AddHeroSelect (Data_Manager.m_iTutorialRewardHeroIndex);
 			}
 
 			StartCoroutine("AnimationWin");
@@ -686,34 +686,34 @@ public class GameScene : MonoBehaviour
 
 	private int CalcPlaytimeDia()
 	{
-		int sec = 8;
+		int dia = 8;
 
 		if(m_fPlayTime >= 700.0f)
 		{
-			sec = 2;
+			dia = 2;
 		}
 		else if(m_fPlayTime >= 600.0f)
 		{
-			sec = 3;
+			dia = 3;
 		}
 		else if(m_fPlayTime >= 500.0f)
 		{
-			sec = 4;
+			dia = 4;
 		}
 		else if(m_fPlayTime >= 400.0f)
 		{
-			sec = 5;
+			dia = 5;
 		}
 		else if(m_fPlayTime >= 300.0f)
 		{
-			sec = 6;
+			dia = 6;
 		}
 		else if(m_fPlayTime >= 180.0f)
 		{
-			sec = 7;
+			dia = 7;
 		}
 
-		return sec;
+		return dia;
 	}
 
 	public void Active_Danger()

@@ -26,8 +26,8 @@ public class GameSceneUI_Boss_Count : MonoBehaviour
 		CSV_STAGE_DATA stageData = CSV_Manager.Stage_Data(stage);
 		CSV_CHAR_DATA csvChar = null;
 
-		float fPosY = 0.0f;
-		int iHeight = 0;
+		float fPosX = 0.0f;
+		int iBossHp = 0;
 
 		for(int i = 0; i<5; ++i)
 		{
@@ -40,14 +40,14 @@ public class GameSceneUI_Boss_Count : MonoBehaviour
 					if(IsBoss(waveData.monsters[j].nIndex))
 					{
 						csvChar = CSV_Manager.Char_Data(waveData.monsters[j].nIndex);
-						iHeight += csvChar.iMaxHP[waveData.monsters[j].nLevel-1];
+						iBossHp += csvChar.iMaxHP[waveData.monsters[j].nLevel-1];
 
 						GameObject obj = Instantiate(Resources.Load("PreFab/Common/Boss_Icon")) as GameObject;
 						Transform theChild = obj.transform;
 						theChild.parent = transform;
 						theChild.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-						theChild.localPosition = new Vector3(fPosY, 0.0f, 0.0f);
-						fPosY -= 30.0f;
+						theChild.localPosition = new Vector3(fPosX, 0.0f, 0.0f);
+						fPosX -= 30.0f;
 
 						m_BossIconList.Add( obj );
 					}
@@ -57,7 +57,7 @@ public class GameSceneUI_Boss_Count : MonoBehaviour
 
 		if(GameScene._t.IsBossMode())
 		{
-			Manager.Get_Data_Manager().Set_Enemy_Build_Hp( iHeight ); 
+			Manager.Get_Data_Manager().Set_Enemy_Build_Hp( iBossHp ); 
 		}
 	}
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class GameScene_Data : MonoBehaviour {
 
 	public static void Loading() {
-		bool m_bSfxSet = Manager.Get_Data_Manager().m_bSFX.Get_Bool();
+		bool bSfxSet = Manager.Get_Data_Manager().m_bSFX.Get_Bool();
 		// 깜빡임 방지를 위해 오디오 끈다
 		Manager.Get_Audio_Manager().SFX_ON_OFF(false);
 
@@ -15,11 +15,11 @@ public class GameScene_Data : MonoBehaviour {
 		Ghost();
 		DamageText();
 
-		Manager.Get_Audio_Manager().SFX_ON_OFF( m_bSfxSet );
+		Manager.Get_Audio_Manager().SFX_ON_OFF( bSfxSet );
 	}
 
 	private static void Worker() {
-		CharacterPooling(31010);
+		CharacterPooling(Data_Manager.m_iWorkerIndex);
 	}
 
 	private static void Unit() {

@@ -18,39 +18,39 @@ public class GameScene_Test : MonoBehaviour {
 			string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
 			GUI.Label(rect, text, style);
 			
-			int buttonWidth = w*10/800;
-			int buttonheight = h*60/480;
-			int buttonwidth = w*100/800;
-			int buttonheight2 = h*70/480;
-			int initialWidth = w*110/800;
+			int buttonX = w*10/800;
+			int buttonY = h*60/480;
+			int buttonWidth = w*100/800;
+			int buttonHeight = h*70/480;
+			int buttonSpacing = w*110/800;
 			
 			
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "X1")) {
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "X1")) {
 				Time.timeScale = 1f;
 			}
 			
-			buttonWidth = buttonWidth + initialWidth;
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "X4")) {
+			buttonX = buttonX + buttonSpacing;
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "X4")) {
 				Time.timeScale = 4f;
 			}
 			
-			buttonWidth = buttonWidth + initialWidth;
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "X8")) {
+			buttonX = buttonX + buttonSpacing;
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "X8")) {
 				Time.timeScale = 8f;
 			}
 			
-			buttonWidth = buttonWidth + initialWidth;
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "승리")) {
+			buttonX = buttonX + buttonSpacing;
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "승리")) {
 				GameScene._t.Game_Over(true);
 			}
 			
-			buttonWidth = buttonWidth + initialWidth;
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "패배")) {
+			buttonX = buttonX + buttonSpacing;
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "패배")) {
 				GameScene._t.Game_Over(false);
 			}
 			
-			buttonWidth = buttonWidth + initialWidth;
-			if (GUI.Button(new Rect(buttonWidth,buttonheight,buttonwidth,buttonheight2), "골드업")) {
+			buttonX = buttonX + buttonSpacing;
+			if (GUI.Button(new Rect(buttonX,buttonY,buttonWidth,buttonHeight), "골드업")) {
 				Manager.Get_Data_Manager().Gold = Manager.Get_Data_Manager().Gold + 500;
 				GameScene._t.GetUI().CheckVisibleSlot();
 			}

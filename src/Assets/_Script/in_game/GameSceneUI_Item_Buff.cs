@@ -42,7 +42,7 @@ public class GameSceneUI_Item_Buff : MonoBehaviour
     public void UpdatePosition()
     {
         float x = -240.0f;
-        float y = 25.0f;
+        float fGap = 25.0f;
         int SlotCnt = m_SlotList.Count;
         for (int i = 0; i < SlotCnt; ++i)
         {
@@ -50,7 +50,7 @@ public class GameSceneUI_Item_Buff : MonoBehaviour
             {
                 Transform tf = m_SlotList[i].transform;
                 tf.localPosition = new Vector3(x, tf.localPosition.y, tf.localPosition.z);
-                x += y;
+                x += fGap;
             }
         }
     }

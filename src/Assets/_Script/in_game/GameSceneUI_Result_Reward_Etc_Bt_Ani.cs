@@ -28,7 +28,7 @@ public class GameSceneUI_Result_Reward_Etc_Bt_Ani : MonoBehaviour
         if (updateTime < Time.time)
         {
             const float DF_BT_ANI_UPDATE_TIME = 0.01f;
-            const float DF_BT_ANI_COLOR_UPDATE = 0.005f;
+            const float DF_BT_ANI_SCALE_UPDATE = 0.005f;
 
             updateTime = Time.time + DF_BT_ANI_UPDATE_TIME;
 
@@ -36,13 +36,13 @@ public class GameSceneUI_Result_Reward_Etc_Bt_Ani : MonoBehaviour
 
             if (!directionScale)
             {
-                vScale.x -= DF_BT_ANI_COLOR_UPDATE;
-                vScale.y -= DF_BT_ANI_COLOR_UPDATE;
+                vScale.x -= DF_BT_ANI_SCALE_UPDATE;
+                vScale.y -= DF_BT_ANI_SCALE_UPDATE;
             }
             else
             {
-                vScale.x += DF_BT_ANI_COLOR_UPDATE;
-                vScale.y += DF_BT_ANI_COLOR_UPDATE;
+                vScale.x += DF_BT_ANI_SCALE_UPDATE;
+                vScale.y += DF_BT_ANI_SCALE_UPDATE;
             }
 
             if (vScale.x < 0.96f)

@@ -20,13 +20,13 @@ public class SelectStageScene : MonoBehaviour
 	void Start () 
 	{
 		DiaUpdate();
-		UICenterOnChild temp = p_UIScrollView.gameObject.GetComponent<UICenterOnChild>();
-		temp.onCenter = SelectCenter;
+		UICenterOnChild centerOnChild = p_UIScrollView.gameObject.GetComponent<UICenterOnChild>();
+		centerOnChild.onCenter = SelectCenter;
 		int scenenumber = (Manager.Get_Data_Manager().m_iStage.Get()-1)  / 10;
 		p_UIScrollView.SetDragAmount(scenenumber / 9f, 0, false);
 		
 		// 미니게임 뜨는거..
-		if( Manager.Get_Data_Manager().MinigamePoint == 100 )
+		if( Manager.Get_Data_Manager().MinigamePoint == Data_Manager.m_iMaxMinigamePoint )
 			Minigame_Popup.SetActive(true);
 	}
 	
@@ -158,7 +158,7 @@ public class SelectStageScene : MonoBehaviour
 		int minipoint = Manager.Get_Data_Manager().MinigamePoint;
 		
 		// 미니 포인트가 100개 확인.
-		if( minipoint < 100 )
+		if( minipoint < Data_Manager.m_iMaxMinigamePoint )
 		{
 			Manager.PopUpWarning(this,35070);
 		}

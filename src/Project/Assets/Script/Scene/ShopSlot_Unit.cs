@@ -53,13 +53,13 @@ public class ShopSlot_Unit : MonoBehaviour
 	
 	public void ExpandMenu()
 	{
-		GameObject [] temp = GameObject.FindGameObjectsWithTag("Expand");
-		foreach( GameObject _temp in temp )
+		GameObject [] slots = GameObject.FindGameObjectsWithTag("Expand");
+		foreach( GameObject slot in slots )
 		{
-			if(_temp != gameObject)
+			if(slot != gameObject)
 			{
-				_temp.GetComponent<UI2DSprite>().enabled = true;
-				_temp.GetComponent<ShopSlot_Unit>().ExpandObject.SetActive(false);
+				slot.GetComponent<UI2DSprite>().enabled = true;
+				slot.GetComponent<ShopSlot_Unit>().ExpandObject.SetActive(false);
 			}
 		}
 		

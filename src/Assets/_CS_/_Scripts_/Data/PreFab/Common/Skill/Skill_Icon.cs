@@ -27,9 +27,9 @@ public class Skill_Icon : MonoBehaviour {
     {
         if (bShow)
         {
-            int iTownLevel = ((int)Skill % 100) / 10;
+            int iIconNumber = ((int)Skill % 100) / 10;
 
-            GameObject pPrefab = Pool_Manager.CreateObject("PreFab/Skill/skill_icon_0" + iTownLevel);
+            GameObject pPrefab = Pool_Manager.CreateObject("PreFab/Skill/skill_icon_0" + iIconNumber);
             Transform pTr = pPrefab.transform;
             pTr.parent = transform;
             pTr.localScale = new Vector3(1f, 1f, 1f);
