@@ -24,7 +24,7 @@ public class MainScene_Help : MonoBehaviour {
     {
 		Help[ iCurrentPage ].SetActive( false );
 
-		if (iCurrentPage < (5))
+		if (iCurrentPage < 5)
 		{
 			++iCurrentPage;
 		}

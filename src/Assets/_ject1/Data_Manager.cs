@@ -92,10 +92,10 @@ public class Data_Manager
 
 		m_pCheckReviewStage = new Dictionary<int, IntEncrypt>
 		{
-			{ ( 10), new IntEncrypt(0, "Review_" + 10, true) },
-			{ ( 30), new IntEncrypt(0, "Review_" + 30, true) },
-			{ ( 60), new IntEncrypt(0, "Review_" + 60, true) },
-			{ ( 90), new IntEncrypt(0, "Review_" + 90, true) },
+			{ 10, new IntEncrypt(0, "Review_" + 10, true) },
+			{ 30, new IntEncrypt(0, "Review_" + 30, true) },
+			{ 60, new IntEncrypt(0, "Review_" + 60, true) },
+			{ 90, new IntEncrypt(0, "Review_" + 90, true) },
 		};
 
 		// 스테이지 별
@@ -139,7 +139,7 @@ public class Data_Manager
 	void InitHeroDuncan()
 	{
 		int iKey = 33030; // 듄칸 영웅 아이디
-		CharDataNode node = GetCharData(33030);
+		CharDataNode node = GetCharData(iKey);
 
 		if (node.bPlayable == false)
 		{

@@ -212,7 +212,7 @@ public class Pool_Manager : MonoBehaviour
 	//	Release the Object back to the pool
 	public static void ReleaseObject( GameObject obj )
 	{
-		if ((object)m_NodePool != null)
+		if (m_NodePool != null)
 		{
 			for (int i = 0; i < m_NodePool.Count; i++)
 			{

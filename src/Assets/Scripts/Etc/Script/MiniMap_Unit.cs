@@ -39,13 +39,13 @@ public class MiniMap_Unit : MonoBehaviour
 		m_bDamageEffect = false;
         m_thisTr = transform;
 
-		if( (bool)m_Mini_Map_Unit )
+		if( m_Mini_Map_Unit )
 		{
 		    m_minimapUnitTr = m_Mini_Map_Unit.transform;
 			MoveMiniMapPosition();
 		}
 
-		if( (bool)m_Mini_Map_Unit_Sprite )
+		if( m_Mini_Map_Unit_Sprite )
 		{
 			m_Mini_Map_Unit_Sprite.enabled = true;
 			m_Mini_Map_Unit_Sprite.color = Color.white;
@@ -54,7 +54,7 @@ public class MiniMap_Unit : MonoBehaviour
 
 	void OnDisable()
 	{
-		if( (bool)m_Mini_Map_Unit_Sprite )
+		if( m_Mini_Map_Unit_Sprite )
 		{
 			m_Mini_Map_Unit_Sprite.enabled = false;
 		}
