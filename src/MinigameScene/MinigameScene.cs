@@ -288,7 +288,7 @@ public class MinigameScene : MonoBehaviour
     }
 
     // 플레이 중인지 확인
-    public  bool    IsEnd()
+    public  bool    IsPlaying()
     {
         return m_bPlayGame;
     }

@@ -23,16 +23,16 @@ public class Worker : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other) 
     {
-        if(m_MinigameScene.IsEnd())
+        if(m_MinigameScene.IsPlaying())
         {
             switch(other.tag)
             {
-                case "Drop_Object_Fish":        Manager.Get_Audio_Manager().Play_SFX("mini_fish");      AddScore(0, 1);         break;
-                case "Drop_Object_Squid":       Manager.Get_Audio_Manager().Play_SFX("mini_fish");      AddScore(4, 2);         break;
-                case "Drop_Object_Mermaid":     Manager.Get_Audio_Manager().Play_SFX("mini_bonusfish"); AddScore(2, 5);         break;
-                case "Drop_Object_StarFish":    Manager.Get_Audio_Manager().Play_SFX("mini_starfish");  m_Animator.Play("hit");  AddScore(1, -1);    break;
+                case "Drop_Object_Fish":        Manager.Get_Audio_Manager().Play_SFX("mini_fish");      AddScore((int)MinigameScene.SCORE_KIND.FISH, 1);         break;
+                case "Drop_Object_Squid":       Manager.Get_Audio_Manager().Play_SFX("mini_fish");      AddScore((int)MinigameScene.SCORE_KIND.SQUID, 2);         break;
+                case "Drop_Object_Mermaid":     Manager.Get_Audio_Manager().Play_SFX("mini_bonusfish"); AddScore((int)MinigameScene.SCORE_KIND.MERMAID, 5);         break;
+                case "Drop_Object_StarFish":    Manager.Get_Audio_Manager().Play_SFX("mini_starfish");  m_Animator.Play("hit");  AddScore((int)MinigameScene.SCORE_KIND.STARFISH, -1);    break;
                 case "Drop_Object_Bomb":        Manager.Get_Audio_Manager().Play_SFX("mini_bomb");      m_Animator.Play("explosion");   EffectString("BOOM!", Color.red, new Vector3(1.0f, 1.0f, 1.0f));  EffectExplosion(); m_MinigameScene.EndGame(); break;
-                case "Drop_Object_ItemBox":     Manager.Get_Audio_Manager().Play_SFX("mini_itembox");   EffectString("GET ITEM!", Color.yellow, new Vector3(1.0f, 1.0f, 1.0f)); AddScore(5, 1);     break;
+                case "Drop_Object_ItemBox":     Manager.Get_Audio_Manager().Play_SFX("mini_itembox");   EffectString("GET ITEM!", Color.yellow, new Vector3(1.0f, 1.0f, 1.0f)); AddScore((int)MinigameScene.SCORE_KIND.ITEMBOX, 1);     break;
             }        
         }
 
@@ -43,10 +43,10 @@ public class Worker : MonoBehaviour {
     {
         switch(iKind)
         {
-            case 0:
-            case 1:
-            case 2:
-            case 4:
+            case (int)MinigameScene.SCORE_KIND.FISH:
+            case (int)MinigameScene.SCORE_KIND.STARFISH:
+            case (int)MinigameScene.SCORE_KIND.MERMAID:
+            case (int)MinigameScene.SCORE_KIND.SQUID:
                 EffectScore(iAddScore);
                 break;
         }
